@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using System.Data.SqlClient;
-using DevExpress.Data.Filtering;
-using VTDev.Libraries;
 
 namespace DalleZo
 {
