@@ -7,7 +7,7 @@ create table if not exists SalesTable (
     OtherRef1 text,
     ShippingBillNo text,
     ShippingDate date,
-    eBRCNo text not null default '',
+    eBRCNo text default '',
     eBRCDate date
 );
 create table if not exists BRCTable (

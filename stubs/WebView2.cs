@@ -117,10 +117,12 @@ namespace Microsoft.Web.WebView2.Core
     internal class Browser
     {
         static readonly Dictionary<string, Task<Browser>> browsers = new Dictionary<string, Task<Browser>>();
+        static readonly Dictionary<string, Process> processes = new Dictionary<string, Process>();
         internal readonly ConcurrentDictionary<string, CoreWebView2> views = new ConcurrentDictionary<string, CoreWebView2>();
         readonly ConcurrentDictionary<int, TaskCompletionSource<JObject>> pending = new ConcurrentDictionary<int, TaskCompletionSource<JObject>>();
         readonly SemaphoreSlim sending = new SemaphoreSlim(1);
         ClientWebSocket ws = new ClientWebSocket();
+        string folder;
         int lastId;
 
         internal static Task<Browser> get(string folder)
@@ -135,14 +137,19 @@ namespace Microsoft.Web.WebView2.Core
 
         static async Task<Browser> start(string folder)
         {
+            // A browser of this folder that is closing must be gone before the next one starts.
+            Process old;
+            lock (browsers) processes.TryGetValue(folder, out old);
+            old?.WaitForExit(10000);
             Directory.CreateDirectory(folder);
             string portFile = Path.Combine(folder, "DevToolsActivePort");
             File.Delete(portFile);
             Process p = Process.Start(new ProcessStartInfo(ConfigurationManager.AppSettings["WebView2.Browser"] ?? "chromium",
                 "--remote-debugging-port=0 --user-data-dir=\"" + folder + "\" --no-sandbox --no-first-run --no-default-browser-check" +
                 " --disable-background-networking --disable-component-update --disable-sync --password-store=basic" +
-                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows about:blank")
+                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows --log-level=3 about:blank")
             { UseShellExecute = false });
+            lock (browsers) processes[folder] = p;
             AppDomain.CurrentDomain.ProcessExit += delegate { try { p.Kill(); } catch (Exception) { } };
             string[] port = new string[0];
             while (port.Length < 2)
@@ -151,7 +158,7 @@ namespace Microsoft.Web.WebView2.Core
                 if (p.HasExited) throw new InvalidOperationException("The browser ended at its start");
                 try { port = File.ReadAllLines(portFile); } catch (IOException) { }
             }
-            Browser b = new Browser();
+            Browser b = new Browser { folder = folder };
             await b.ws.ConnectAsync(new Uri("ws://127.0.0.1:" + port[0] + port[1]), CancellationToken.None);
             b.receive();
             return b;
@@ -173,6 +180,19 @@ namespace Microsoft.Web.WebView2.Core
             return r["result"] ?? new JObject();
         }
 
+        /// <summary>Closes a view's page; the browser ends with its last view.</summary>
+        internal void release(CoreWebView2 core)
+        {
+            views.TryRemove(core.session, out core);
+            if (!views.IsEmpty)
+            {
+                send("Target.closeTarget", new { core.targetId });
+                return;
+            }
+            lock (browsers) browsers.Remove(folder);
+            send("Browser.close");
+        }
+
         async void receive()
         {
             byte[] buffer = new byte[1 << 16];
@@ -180,11 +200,15 @@ namespace Microsoft.Web.WebView2.Core
             {
                 MemoryStream ms = new MemoryStream();
                 WebSocketReceiveResult r;
-                do
+                try
                 {
-                    r = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None).ConfigureAwait(false);
-                    ms.Write(buffer, 0, r.Count);
-                } while (!r.EndOfMessage);
+                    do
+                    {
+                        r = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None).ConfigureAwait(false);
+                        ms.Write(buffer, 0, r.Count);
+                    } while (!r.EndOfMessage);
+                }
+                catch (WebSocketException) { return; }
                 JObject m = JObject.Parse(Encoding.UTF8.GetString(ms.ToArray()));
                 TaskCompletionSource<JObject> answer;
                 CoreWebView2 view;
@@ -308,7 +332,7 @@ namespace Microsoft.Web.WebView2.WinForms
         protected override void Dispose(bool disposing)
         {
             if (disposing && CoreWebView2 != null)
-                CoreWebView2.browser.send("Target.closeTarget", new { CoreWebView2.targetId });
+                CoreWebView2.browser.release(CoreWebView2);
             base.Dispose(disposing);
         }
 
