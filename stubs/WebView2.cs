@@ -50,6 +50,7 @@ namespace Microsoft.Web.WebView2.Core
             core.session = (string)(await browser.send("Target.attachToTarget", new { core.targetId, flatten = true }))["sessionId"];
             browser.views[core.session] = core;
             await core.send("Page.enable");
+            await core.send("Runtime.enable");
             await core.send("Runtime.addBinding", new { name = "wv2open" });
             await core.send("Page.addScriptToEvaluateOnNewDocument", new { source = openScript });
             return core;
@@ -280,7 +281,10 @@ namespace Microsoft.Web.WebView2.WinForms
             string folder = Path.GetFullPath(CreationProperties?.UserDataFolder ?? Application.ExecutablePath + ".WebView2");
             Browser b = await Browser.get(folder);
             CoreWebView2 = await CoreWebView2.create(b, this);
-            place();
+            if (IsDisposed)
+                CoreWebView2.browser.release(CoreWebView2);
+            else
+                place();
         }
 
         /// <summary>Runs a script in the page and gives its completion value as JSON ("null" for none or an error).</summary>
@@ -331,9 +335,9 @@ namespace Microsoft.Web.WebView2.WinForms
 
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
             if (disposing && CoreWebView2 != null)
                 CoreWebView2.browser.release(CoreWebView2);
-            base.Dispose(disposing);
         }
 
         public void BeginInit() { }

@@ -213,8 +213,8 @@ function show(s) {
         {
             string[] r = certificates.FirstOrDefault(x => x[0] == number);
             if (r == null) return page("e-BRC", "<p>No certificate " + h(number) + "</p>");
-            return page("e-BRC " + r[0], "<h2>Bank Realisation Certificate</h2><table border=\"1\">" +
-                string.Concat(captions.Select((t, i) => "<tr><th>" + t + "</th><td>" + h(r[i]) + "</td></tr>")) + "</table>");
+            return page("e-BRC " + r[0], "<div style=\"width:420px;margin:auto\"><h2>Bank Realisation Certificate</h2><table border=\"1\">" +
+                string.Concat(captions.Select((t, i) => "<tr><th>" + t + "</th><td>" + h(r[i]) + "</td></tr>")) + "</table></div>");
         }
     }
 }

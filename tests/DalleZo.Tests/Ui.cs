@@ -108,6 +108,8 @@ namespace DalleZo.Tests
             if (!keepSession && Directory.Exists(profile))
                 Directory.Delete(profile, true);
             Form f = Program.createForm(name);
+            if (f is EBRCFormView view)
+                f.Disposed += delegate { view.childWeb.Dispose(); };
             f.Show();
             return f;
         }
@@ -120,6 +122,12 @@ namespace DalleZo.Tests
         public static void click(this Form f, string name)
         {
             f.get<Button>(name).PerformClick();
+        }
+
+        /// <summary>Presses a key in the form's window, as a user at the keyboard.</summary>
+        public static void key(Form f, string key)
+        {
+            Process.Start("xdotool", "windowfocus --sync " + f.Handle + " key " + key).WaitForExit();
         }
 
         /// <summary>Runs a script in a view's page, as a user acting on the page.</summary>
@@ -173,6 +181,14 @@ namespace DalleZo.Tests
             rw["ID"] = id; rw["BillNo"] = billNo; rw["OtherRef1"] = otherRef1; rw["eBRCNo"] = "";
             rw["ShippingBillNo"] = shippingBillNo; rw["TDate"] = tDate;
             if (shippingDate != "") rw["ShippingDate"] = shippingDate;
+            rs.UpdateToDatabase();
+        }
+
+        public static void addBRC(string brcNo, string salesId, string brcDate)
+        {
+            RecordSet rs = Db.GetRS("BRCTable", "1=0");
+            System.Data.DataRow rw = rs.AddDataRow();
+            rw["ID"] = brcNo; rw["SalesID"] = salesId; rw["BRCNo"] = brcNo; rw["BRCDate"] = brcDate;
             rs.UpdateToDatabase();
         }
 
