@@ -14,7 +14,6 @@ namespace DalleZo
         {
             // Dates are day first, as the portal and the forms write them.
             Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-IN");
-            Application.EnableVisualStyles();
             Application.Run(createForm(args.Length > 0 ? args[0] : "EBRCForm"));
         }
 

@@ -148,7 +148,7 @@ namespace Microsoft.Web.WebView2.Core
             Process p = Process.Start(new ProcessStartInfo(ConfigurationManager.AppSettings["WebView2.Browser"] ?? "chromium",
                 "--remote-debugging-port=0 --user-data-dir=\"" + folder + "\" --no-sandbox --no-first-run --no-default-browser-check" +
                 " --disable-background-networking --disable-component-update --disable-sync --password-store=basic" +
-                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows --log-level=3 about:blank")
+                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows --log-level=3 --window-position=10000,0 about:blank")
             { UseShellExecute = false });
             lock (browsers) processes[folder] = p;
             AppDomain.CurrentDomain.ProcessExit += delegate { try { p.Kill(); } catch (Exception) { } };
@@ -324,7 +324,12 @@ namespace Microsoft.Web.WebView2.WinForms
                 await core.send("Page.bringToFront");
             }
             else
+            {
+                // Off the screen as well, for a display without a window manager to minimise it.
+                await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "normal" } });
+                await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { left = 10000, top = 0 } });
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "minimized" } });
+            }
             if (Width > 0 && Height > 0)
                 await core.send("Emulation.setDeviceMetricsOverride", new { width = (int)(Width / z), height = (int)(Height / z), deviceScaleFactor = z, mobile = false });
         }
