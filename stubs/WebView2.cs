@@ -63,7 +63,7 @@ namespace Microsoft.Web.WebView2.Core
 
         internal Task navigate(string url)
         {
-            foreach (string map in u(ConfigurationManager.AppSettings["WebView2.UrlMap"]).Split(';'))
+            foreach (string map in (ConfigurationManager.AppSettings["WebView2.UrlMap"] ?? "").Split(';'))
             {
                 string[] fromTo = map.Split(new[] { '=' }, 2);
                 if (fromTo.Length == 2 && url.StartsWith(fromTo[0], StringComparison.OrdinalIgnoreCase))
@@ -71,8 +71,6 @@ namespace Microsoft.Web.WebView2.Core
             }
             return send("Page.navigate", new { url });
         }
-
-        static string u(string s) { return s ?? ""; }
 
         // Called on the connection's thread; the view's events are raised on its UI thread.
         internal void onEvent(string method, JToken args)

@@ -101,8 +101,8 @@ namespace DalleZo.Tests
             Ui.run(() =>
             {
                 Ui.clearTables();
-                Ui.addSale("S1", "EX/1", "", "7001", "01/01/2023");
-                Ui.write(@"D:\EBRC.txt", "P01:01/02/2023:30/01/2023:100.00:B-01:7001:01/01/2023,P02:01/02/2023:30/01/2023:200.00:B-02:7002:01/01/2023");
+                Ui.addSale("S1", "EX/1", "", "7001", "13/01/2023");
+                Ui.write(@"D:\EBRC.txt", "P01:01/02/2023:30/01/2023:100.00:B-01:7001:13/01/2023,P02:01/02/2023:30/01/2023:200.00:B-02:7002:13/01/2023");
                 using (Form f = Ui.open("EBRCFormX"))
                 {
                     Ui.Answer = "No";
@@ -117,7 +117,9 @@ namespace DalleZo.Tests
                 Assert.Equal(new[] { "P01" }, Ui.brcNumbers());
                 System.Data.DataRow s1 = Ui.sale("S1");
                 Assert.Equal("P01", s1.StringValue("eBRCNo"));
-                Assert.Equal(new System.DateTime(2023, 1, 1), s1["eBRCDate"]);
+                Assert.Equal(new System.DateTime(2023, 1, 13), s1["eBRCDate"]);
+                // the portal's dates land day first
+                Assert.Equal(new System.DateTime(2023, 2, 1), Ui.Db.executeSQL("select * from BRCTable").Rows[0]["BRCDate"]);
             });
         }
 

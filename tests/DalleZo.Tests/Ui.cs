@@ -155,13 +155,6 @@ namespace DalleZo.Tests
             view.waitPage("Welcome");
         }
 
-        public static void signOut(this WebView2 view)
-        {
-            view.waitPage("");
-            view.script("document.cookie = 'JSESSIONID=; expires=Thu, 01 Jan 1970 00:00:00 GMT; path=/'; location.href = '/CP/index.jsp'");
-            view.waitPage("Captcha");
-        }
-
         public static void openRepository(this WebView2 view)
         {
             view.script("menuAct('web?requestType=ApplicationRH&actionVal=billRepository&screenId=90000542')");
