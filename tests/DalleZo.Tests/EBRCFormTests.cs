@@ -30,31 +30,48 @@ namespace DalleZo.Tests
             });
         }
 
+        /// <summary>Runs Check Download for 02/02/2023 with the choice given, and checks the capture.</summary>
+        static void checkDownload(string choice)
+        {
+            Ui.clearTables();
+            Ui.addSale("S1", "EX/21", "", "7101", "05/01/2023");
+            File.Delete(@"e:\ebrc\EX-21.png");
+            using (Form f = Ui.open("EBRCForm"))
+            {
+                var web = f.get<WebView2>("webView21");
+                web.signIn();
+                web.openRepository();
+                f.click("cmdLogin");
+                f.get<ComboBox>("comboBox2").Text = choice;
+                f.get<TextBox>("txtFrom").Text = "02/02/2023";
+                f.get<TextBox>("txtTo").Text = "02/02/2023";
+                f.click("cmdCheck");
+                Ui.waitMessage("Done");
+                using (var png = new Bitmap(@"e:\ebrc\EX-21.png"))
+                    Assert.Equal(f.get<WebView2>("webView22").Width - 1054, png.Width);
+            }
+        }
+
         [Fact]
         public void F2_check_download_prints_each_match_and_saves_it()
         {
             Ui.run(() =>
             {
-                Ui.clearTables();
-                Ui.addSale("S1", "EX/21", "", "7101", "05/01/2023");
-                File.Delete(@"e:\ebrc\EX-21.png");
-                using (Form f = Ui.open("EBRCForm"))
-                {
-                    var web = f.get<WebView2>("webView21");
-                    web.signIn();
-                    web.openRepository();
-                    f.click("cmdLogin");
-                    f.get<ComboBox>("comboBox2").SelectedIndex = 0;
-                    f.get<TextBox>("txtFrom").Text = "02/02/2023";
-                    f.get<TextBox>("txtTo").Text = "02/02/2023";
-                    f.click("cmdCheck");
-                    Ui.waitMessage("Done");
-                    using (var png = new Bitmap(@"e:\ebrc\EX-21.png"))
-                        Assert.Equal(f.get<WebView2>("webView22").Width - 1054, png.Width);
-                }
+                checkDownload("Update eBRC No.");
                 Assert.Equal(new[] { "Q01" }, Ui.brcNumbers());
                 Assert.Equal("Q01", Ui.sale("S1").StringValue("eBRCNo"));
                 Assert.StartsWith("brcNo:Q01,", Ui.Db.executeSQL("select * from BRCTable").Rows[0].StringValue("BRCData"));
+            });
+        }
+
+        [Fact]
+        public void Check_download_without_the_update_choice_only_saves_the_captures()
+        {
+            Ui.run(() =>
+            {
+                checkDownload("Scan to Database");
+                Assert.Empty(Ui.brcNumbers());
+                Assert.Equal("", Ui.sale("S1").StringValue("eBRCNo"));
             });
         }
 
