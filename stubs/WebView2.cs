@@ -39,6 +39,8 @@ namespace Microsoft.Web.WebView2.Core
         internal Browser browser;
         internal WinForms.WebView2 view;
         internal string targetId, session;
+        // The height of the browser's own bar above the page in its window.
+        internal int barHeight;
 
         public event EventHandler<CoreWebView2NewWindowRequestedEventArgs> NewWindowRequested;
 
@@ -53,6 +55,8 @@ namespace Microsoft.Web.WebView2.Core
             await core.send("Runtime.enable");
             await core.send("Runtime.addBinding", new { name = "wv2open" });
             await core.send("Page.addScriptToEvaluateOnNewDocument", new { source = openScript });
+            JToken bar = await core.send("Runtime.evaluate", new { expression = "window.outerHeight - window.innerHeight" });
+            core.barHeight = (int?)bar["result"]?["value"] ?? 0;
             return core;
         }
 
@@ -78,14 +82,20 @@ namespace Microsoft.Web.WebView2.Core
             if (method == "Page.loadEventFired")
                 view.post(view.navigationCompleted);
             else if (method == "Runtime.bindingCalled" && (string)args["name"] == "wv2open")
-                view.post(() =>
+                view.post(async () =>
                 {
                     var e = new CoreWebView2NewWindowRequestedEventArgs { Uri = (string)args["payload"] };
                     NewWindowRequested?.Invoke(this, e);
                     if (e.NewWindow != null)
-                        e.NewWindow.navigate(e.Uri);
+                        await e.NewWindow.navigate(e.Uri);
                     else if (!e.Handled)
-                        browser.send("Target.createTarget", new { url = e.Uri, newWindow = true });
+                    {
+                        // A window of its own, shown over the view (new windows start off the screen).
+                        JToken t = await browser.send("Target.createTarget", new { url = e.Uri, newWindow = true });
+                        int window = (int)(await browser.send("Browser.getWindowForTarget", new { targetId = (string)t["targetId"] }))["windowId"];
+                        Point at = view.PointToScreen(Point.Empty);
+                        await browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { left = at.X, top = at.Y } });
+                    }
                 });
         }
 
@@ -140,7 +150,13 @@ namespace Microsoft.Web.WebView2.Core
             Process old;
             lock (browsers) processes.TryGetValue(folder, out old);
             old?.WaitForExit(10000);
-            Directory.CreateDirectory(folder);
+            // As WebView2, the browser offers to save no passwords.
+            string prefs = Path.Combine(folder, "Default", "Preferences");
+            if (!File.Exists(prefs))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(prefs));
+                File.WriteAllText(prefs, "{\"credentials_enable_service\": false}");
+            }
             string portFile = Path.Combine(folder, "DevToolsActivePort");
             File.Delete(portFile);
             Process p = Process.Start(new ProcessStartInfo(ConfigurationManager.AppSettings["WebView2.Browser"] ?? "chromium",
@@ -328,8 +344,9 @@ namespace Microsoft.Web.WebView2.WinForms
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { left = 10000, top = 0 } });
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "minimized" } });
             }
-            if (Width > 0 && Height > 0)
-                await core.send("Emulation.setDeviceMetricsOverride", new { width = (int)(Width / z), height = (int)(Height / z), deviceScaleFactor = z, mobile = false });
+            // The page fills what the window shows of it: the control's width, its height less the bar.
+            if (Width > 0 && Height > core.barHeight)
+                await core.send("Emulation.setDeviceMetricsOverride", new { width = (int)(Width / z), height = (int)((Height - core.barHeight) / z), deviceScaleFactor = z, mobile = false });
         }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); place(); }

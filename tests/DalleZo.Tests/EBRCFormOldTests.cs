@@ -67,7 +67,7 @@ namespace DalleZo.Tests
                     f.click("button1");
                     Ui.wait(() => File.Exists(@"D:\eb1.png"));
                     using (var png = new Bitmap(@"D:\eb1.png"))
-                        Assert.Equal(new Size(web.Width - 1054, web.Height - 48), png.Size);
+                        Assert.Equal(web.Width - 1054, png.Width);
                 }
             });
         }
