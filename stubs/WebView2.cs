@@ -158,7 +158,9 @@ namespace Microsoft.Web.WebView2.Core
                 File.WriteAllText(prefs, "{\"credentials_enable_service\": false}");
             }
             string portFile = Path.Combine(folder, "DevToolsActivePort");
-            File.Delete(portFile);
+            // A browser that an earlier run of the program left on this folder is taken over.
+            try { return await connect(folder, File.ReadAllLines(portFile)); }
+            catch (Exception) { File.Delete(portFile); }
             Process p = Process.Start(new ProcessStartInfo(ConfigurationManager.AppSettings["WebView2.Browser"] ?? "chromium",
                 "--remote-debugging-port=0 --user-data-dir=\"" + folder + "\" --no-sandbox --no-first-run --no-default-browser-check" +
                 " --disable-background-networking --disable-component-update --disable-sync --password-store=basic" +
@@ -173,6 +175,11 @@ namespace Microsoft.Web.WebView2.Core
                 if (p.HasExited) throw new InvalidOperationException("The browser ended at its start");
                 try { port = File.ReadAllLines(portFile); } catch (IOException) { }
             }
+            return await connect(folder, port);
+        }
+
+        static async Task<Browser> connect(string folder, string[] port)
+        {
             Browser b = new Browser { folder = folder };
             await b.ws.ConnectAsync(new Uri("ws://127.0.0.1:" + port[0] + port[1]), CancellationToken.None);
             b.receive();
