@@ -164,7 +164,7 @@ namespace Microsoft.Web.WebView2.Core
             Process p = Process.Start(new ProcessStartInfo(ConfigurationManager.AppSettings["WebView2.Browser"] ?? "chromium",
                 "--remote-debugging-port=0 --user-data-dir=\"" + folder + "\" --no-sandbox --no-first-run --no-default-browser-check" +
                 " --disable-background-networking --disable-component-update --disable-sync --password-store=basic" +
-                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows --log-level=3 --window-position=10000,0 about:blank")
+                " --disable-background-timer-throttling --disable-renderer-backgrounding --disable-backgrounding-occluded-windows --log-level=3 --force-device-scale-factor=1 --window-position=10000,0 about:blank")
             { UseShellExecute = false });
             lock (browsers) processes[folder] = p;
             AppDomain.CurrentDomain.ProcessExit += delegate { try { p.Kill(); } catch (Exception) { } };
