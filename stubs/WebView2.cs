@@ -338,16 +338,16 @@ namespace Microsoft.Web.WebView2.WinForms
             Rectangle r = shown ? RectangleToScreen(ClientRectangle) : Rectangle.Empty;
             double z = zoom;
             int window = (int)(await core.browser.send("Browser.getWindowForTarget", new { core.targetId }))["windowId"];
+            // A window is moved only in its normal state.
+            await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "normal" } });
             if (shown)
             {
-                await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "normal" } });
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { left = r.X, top = r.Y, width = r.Width, height = r.Height } });
                 await core.send("Page.bringToFront");
             }
             else
             {
                 // Off the screen as well, for a display without a window manager to minimise it.
-                await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "normal" } });
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { left = 10000, top = 0 } });
                 await core.browser.send("Browser.setWindowBounds", new { windowId = window, bounds = new { windowState = "minimized" } });
             }
