@@ -116,23 +116,31 @@ namespace DalleZo
                 if(bDataUpdate)
                 {
                     cnn.BeginTrans();
-                    sBRC.UpdateToBatch();
-
-                    foreach (string str1 in strText.split(","))
+                    try
                     {
-                        DataRow[] rws = sBRC.Select("SalesID='" + str1 + "'","");
-                        string brc = "";
-                        object dts = DBNull.Value;
-                        foreach (DataRow rw in rws)
+                        sBRC.UpdateToBatch();
+
+                        foreach (string str1 in strText.split(","))
                         {
-                            brc += (brc != "" ? "," : "") + rw["BRCNo"].ToString();
-                            dts = u.toDate(rw["ShippingDate"]);
+                            DataRow[] rws = sBRC.Select("SalesID='" + str1 + "'","");
+                            string brc = "";
+                            object dts = DBNull.Value;
+                            foreach (DataRow rw in rws)
+                            {
+                                brc += (brc != "" ? "," : "") + rw["BRCNo"].ToString();
+                                dts = u.toDate(rw["BRCDate"]);
+                            }
+                            if (brc != "")
+                                cnn.executeSQL("update SalesTable set eBRCNo = '" + brc.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dts) + " where ID = '" + str1.Replace("'", "''") + "'");
                         }
-                        if (brc != "")
-                            cnn.executeSQL("update SalesTable set eBRCNo = '" + brc.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dts) + " where ID = '" + str1.Replace("'", "''") + "'");
+                        btc.BatchUpdate();
+                        cnn.CommitTrans();
                     }
-                    btc.BatchUpdate();
-                    cnn.CommitTrans();
+                    catch (Exception)
+                    {
+                        cnn.RollbackTrans();
+                        throw;
+                    }
                 }
                 MessageBox.Show("Done");
 
@@ -172,6 +180,11 @@ namespace DalleZo
                         break;
                 }
                 if (sc >= 60000) break;
+            }
+            if (msg == "")
+            {
+                MessageBox.Show("Timeout");
+                return;
             }
             if (msg.contains("No data")) return;
 
@@ -265,9 +278,18 @@ namespace DalleZo
     });";
                     sc = 0;
                     await fun(brcFun);
-                    // Assumes the detail request has answered within 200 ms before the form inputs
-                    // are read.
-                    await Task.Delay(200);
+                    // Waits up to 60 s for the detail form of this certificate before its inputs are
+                    // read. A certificate whose detail never shows is left for a later run.
+                    while (await fun("document.getElementsByName('brcNumber')[0].value") != "\"" + ss[0] + "\"" && sc < 60000)
+                    {
+                        await Task.Delay(100);
+                        sc += 100;
+                    }
+                    if (sc >= 60000)
+                    {
+                        MessageBox.Show("Timeout");
+                        continue;
+                    }
                     brcFun = "function trf() { var ss = ''; for (var a of document.getElementById('eBrcForm' + '').querySelectorAll('input')) if (a.id != '' && a.value != '') ss += a.id + ':' + a.value + ','; return ss; } trf();";
                     data = await fun(brcFun);
                     // ExecuteScriptAsync returns the string JSON-quoted, and trf leaves a trailing
@@ -279,13 +301,17 @@ namespace DalleZo
                     await fun("document.getElementById('printBtn').click();");
                     await Task.Delay(1000);
                     // eBRCNo acts as a busy flag. webView22_NavigationCompleted clears it after
-                    // the screenshot step, so this waits until the print window has loaded. The
-                    // NewWindowRequested handler from doLogin must already be attached so the
-                    // print window opens in webView22.
-                    while (eBRCNo != "")
+                    // the screenshot step, so this waits up to 60 s until the print window has
+                    // loaded. The NewWindowRequested handler from doLogin must already be attached
+                    // so the print window opens in webView22.
+                    sc = 0;
+                    while (eBRCNo != "" && sc < 60000)
                     {
                         await Task.Delay(100);
+                        sc += 100;
                     }
+                    if (eBRCNo != "")
+                        MessageBox.Show("Timeout");
                     await fun("document.getElementById('showBankRealisationDetail').style.display='none';");
                     if (bDataUpdate)
                     {
@@ -303,8 +329,8 @@ namespace DalleZo
                     }
                 }
 
-                await fun("document.getElementById('eBRCTable_next').click();");
                 oldT = await fun("document.getElementById('eBRCTable_info').innerText");
+                await fun("document.getElementById('eBRCTable_next').click();");
                 sc = 0;
                 while (true)
                 {
@@ -331,27 +357,36 @@ namespace DalleZo
 
             if (bDataUpdate)
             {
-                // The new certificate rows and the sales updates are committed in one transaction.
+                // The new certificate rows and the sales updates are committed in one transaction,
+                // or rolled back together.
                 cnn.BeginTrans();
-                brt.UpdateToBatch();
-                
-                // Each sales row gets all its certificate numbers joined by commas. eBRCDate takes
-                // the ShippingDate of the last certificate found.
-                foreach (string str1 in bills.split(","))
+                try
                 {
-                    DataRow[] rws = brt.Select("SalesID='" + str1 + "'","");
-                    string brc = "";
-                    object dt = DBNull.Value;
-                    foreach(DataRow rw in rws)
+                    brt.UpdateToBatch();
+                
+                    // Each sales row gets all its certificate numbers joined by commas. eBRCDate
+                    // takes the BRCDate of the last certificate found.
+                    foreach (string str1 in bills.split(","))
                     {
-                        brc += (brc != "" ? "," : "") + rw["BRCNo"].ToString();
-                        dt = u.toDate(rw["ShippingDate"]);
+                        DataRow[] rws = brt.Select("SalesID='" + str1 + "'","");
+                        string brc = "";
+                        object dt = DBNull.Value;
+                        foreach(DataRow rw in rws)
+                        {
+                            brc += (brc != "" ? "," : "") + rw["BRCNo"].ToString();
+                            dt = u.toDate(rw["BRCDate"]);
+                        }
+                        if (brc!="")
+                            cnn.executeSQL("update SalesTable set eBRCNo = '" + brc.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt) + " where ID = '" + str1.Replace("'", "''") + "'");
                     }
-                    if (brc!="")
-                        cnn.executeSQL("update SalesTable set eBRCNo = '" + brc.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt) + " where ID = '" + str1.Replace("'", "''") + "'");
+                    batch.BatchUpdate();
+                    cnn.CommitTrans();
                 }
-                batch.BatchUpdate();
-                cnn.CommitTrans();
+                catch (Exception)
+                {
+                    cnn.RollbackTrans();
+                    throw;
+                }
             }
             MessageBox.Show("Done");
         }
@@ -359,21 +394,26 @@ namespace DalleZo
         private async void doLogin()
         {
             // Windows the portal opens, such as the print view, are shown in webView22 in place of
-            // a separate window. The screenshot handler swaps the views back.
-            webView21.CoreWebView2.NewWindowRequested += delegate (object s1,CoreWebView2NewWindowRequestedEventArgs e1)
-            {
-                try
+            // a separate window, by loading their address there (webView22 has navigated, so it
+            // can't be made the new window itself). The screenshot handler swaps the views back.
+            // The handler is attached once, after webView21 has started.
+            await webView21.EnsureCoreWebView2Async();
+            if (!loginCalled)
+                webView21.CoreWebView2.NewWindowRequested += delegate (object s1,CoreWebView2NewWindowRequestedEventArgs e1)
                 {
-                    webView21.Visible = false;
-                    webView22.Visible = true;
-                    e1.NewWindow = webView22.CoreWebView2;
-                    e1.Handled = true;
-                    webView22.ZoomFactor = 0.6;
-                }catch(Exception)
-                {
-                    System.Diagnostics.Debugger.Break();
-                }
-            };
+                    try
+                    {
+                        webView21.Visible = false;
+                        webView22.Visible = true;
+                        webView22.CoreWebView2.Navigate(e1.Uri);
+                        e1.Handled = true;
+                        webView22.ZoomFactor = 0.6;
+                    }catch(Exception)
+                    {
+                        System.Diagnostics.Debugger.Break();
+                    }
+                };
+            loginCalled = true;
 
             await fun("document.getElementById('username').value='exporter@mail.example';");
             await fun("document.getElementById('password').value='YOUR_PASSWORD';");
@@ -396,28 +436,31 @@ namespace DalleZo
             if (billNo == "") return;
             try
             {
-                MemoryStream ms = new MemoryStream();
+                using MemoryStream ms = new MemoryStream();
                 await Task.Delay(2000);
                 await webView22.CoreWebView2.CapturePreviewAsync(CoreWebView2CapturePreviewImageFormat.Png, ms);
-                Bitmap bmpImage = new Bitmap(Image.FromStream(ms));
+                // The capture leaves the stream at its end; the picture is read from its start.
+                ms.Position = 0;
+                using Image img = Image.FromStream(ms);
+                using Bitmap bmpImage = new Bitmap(img);
                 // Keeps the middle of the capture: 527 px are cut from each side and 48 px from
                 // the top. For a 1920x1080 capture the kept area is 866x1032 at (527,48). Captures
                 // narrower than 1055 px give a width of zero or less, and Clone throws into the
                 // catch.
                 Rectangle sourceArea = new Rectangle(527, 48, bmpImage.Width - 1054, bmpImage.Height - 48);
-                Bitmap bmp = bmpImage.Clone(sourceArea, bmpImage.PixelFormat);
+                using Bitmap bmp = bmpImage.Clone(sourceArea, bmpImage.PixelFormat);
                 // Bill numbers can contain '/', which would otherwise be read as a folder
                 // separator.
                 bmp.Save((@"e:\ebrc\" + billNo.Replace("/", "-") + ".png"));
-                webView21.Visible = true;
-                webView22.Visible = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                System.Diagnostics.Debugger.Break();
+                MessageBox.Show(ex.Message);
             }
-            // This runs outside the try block, so the wait in setDataX is released even when the
-            // capture or save throws.
+            // This runs outside the try block, so the views are swapped back and the wait in
+            // setDataX is released even when the capture or save throws.
+            webView21.Visible = true;
+            webView22.Visible = false;
             eBRCNo = "";
         }
 

@@ -77,21 +77,20 @@ namespace DalleZo
 			fun = webView21.ExecuteScriptAsync;
 		}
 
-		private void cmdCheck_Click(object sender, EventArgs e)
+		private async void cmdCheck_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				setDataX();
+				await setDataX();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Only synchronous exceptions reach this handler. setDataX is async void, so
-				// failures after its first await surface elsewhere.
-				Debugger.Break();
+				// setDataX is awaited, so its failures after any await reach this handler too.
+				MessageBox.Show(ex.Message);
 			}
 		}
 
-		private async void setDataX()
+		private async Task setDataX()
 		{
 			await fun("document.getElementById('fromDateOfSelectedBil').value='" + txtFrom.Text + "'");
 			await fun("document.getElementById('toDateOfSelectedBil').value='" + txtTo.Text + "'");
@@ -121,6 +120,11 @@ namespace DalleZo
 				{
 					break;
 				}
+			}
+			if (msg == "")
+			{
+				MessageBox.Show("Timeout");
+				return;
 			}
 			if (msg.contains("No data"))
 			{
@@ -158,7 +162,7 @@ namespace DalleZo
 				foreach (string srw in array)
 				{
 					string[] ss = srw.split(":");
-					if (ss.Length >= 6)
+					if (ss.Length >= 7)
 					{
 						DateTime sdt = u.toDate(ss[6]);
 						string slid = "";
@@ -205,15 +209,25 @@ namespace DalleZo
 								bills = bills + (bills != "" ? "," : "") + slid;
 							}
 							// The portal's own ajax call loads the detail form for one certificate
-							// number. The fixed 200 ms delay is the only wait before its inputs
-							// are read.
+							// number. Its inputs are read once the form shows that certificate,
+							// waiting up to 60 s; a certificate whose detail never shows is left
+							// out.
 							string brcFun = "    let brcNumber = {" +
 								"        'brcNumber': '" + ss[0] + "'" +
 								" ,'isBackSearchEnabled': true};" +
 								"ajax.request('web?requestType=ApplicationRH&actionVal=getBankRealisationData&screenId=90000542', brcNumber, 'showBankRealisationDetail', function (data) {$('#showBankRealisationDetail').show();});";
 							sc = 0;
 							await fun(brcFun);
-							await Task.Delay(200);
+							while (await fun("document.getElementsByName('brcNumber')[0].value") != "\"" + ss[0] + "\"" && sc < 60000)
+							{
+								await Task.Delay(100);
+								sc += 100;
+							}
+							if (sc >= 60000)
+							{
+								MessageBox.Show("Timeout");
+								continue;
+							}
 							// Only inputs with both an id and a value are collected, as
 							// "id:value," pairs.
 							brcFun = "function trf() { var ss = ''; for (var a of document.getElementById('eBrcForm').querySelectorAll('input')) if (a.id != '' && a.value != '') ss += a.id + ':' + a.value + ','; return ss; } trf();";
@@ -230,10 +244,10 @@ namespace DalleZo
 						}
 					}
 				}
-				await fun("document.getElementById('eBRCTable_next').click();");
-				// The info text is captured right after clicking Next. The wait loop below treats
+				// The info text is captured right before clicking Next. The wait loop below treats
 				// any change in it as the next page having loaded.
 				oldT = await fun("document.getElementById('eBRCTable_info').innerText");
+				await fun("document.getElementById('eBRCTable_next').click();");
 				sc = 0;
 				while (true)
 				{
@@ -277,13 +291,13 @@ namespace DalleZo
 				foreach (DataRow brw in array2)
 				{
 					brNo = brNo + (brNo != "" ? "," : "") + brw["BRCNo"];
-					dt = u.toDate(brw["ShippingDate"]);
+					dt = u.toDate(brw["BRCDate"]);
 				}
 				if (brNo != "")
 				{
 					// Quotes in the joined certificate numbers and in the ID are doubled before
-					// they go into the SQL text. The date comes from the last matching BRCTable
-					// row.
+					// they go into the SQL text. The date is the BRCDate of the last matching
+					// BRCTable row.
 					cnn.executeSQL("update SalesTable set eBRCNo = '" + brNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + bid.Replace("'", "''") + "'");
 				}
 			}
@@ -321,6 +335,9 @@ namespace DalleZo
 					await fun("document.getElementById('sbDate').value='" + u.ddDate(rws["ShippingDate"]) + "'");
 					await fun("document.getElementById('fromDateOfSelectedBil').value='" + u.ddDate(rws["TDate"]) + "'");
 					await fun("document.getElementById('sbNumber').value='" + shipNo + "'");
+					// The previous bill's rows are cleared first, so that only this search's rows
+					// are read.
+					await fun("var tab = document.getElementById('eBRCTable'); while (tab.rows.length > 1) tab.deleteRow(1);");
 					await fun("document.getElementById('repSearchBtn').click();");
 					int sc = 0;
 					while (true)
@@ -388,12 +405,20 @@ namespace DalleZo
 				}
 				if (eBRCNo != "")
 				{
-					// The inserted BRCTable rows and the SalesTable update commit together, and
-					// only when at least one certificate was parsed.
+					// The inserted BRCTable rows and the SalesTable update commit together, or
+					// roll back together, and only when at least one certificate was parsed.
 					cnn.BeginTrans();
-					brt.UpdateToDatabase();
-					cnn.executeSQL("update SalesTable set eBRCNo = '" + eBRCNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + rws["ID"]?.ToString().Replace("'", "''") + "'");
-					cnn.CommitTrans();
+					try
+					{
+						brt.UpdateToDatabase();
+						cnn.executeSQL("update SalesTable set eBRCNo = '" + eBRCNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + rws["ID"]?.ToString().Replace("'", "''") + "'");
+						cnn.CommitTrans();
+					}
+					catch (Exception)
+					{
+						cnn.RollbackTrans();
+						throw;
+					}
 				}
 				jjj++;
 				lblPrg.Text = jjj + "/" + rs.RowsCount;
@@ -403,17 +428,23 @@ namespace DalleZo
 		private async void doLogin()
 		{
 			// New windows the portal opens are loaded into webView21 itself. Script calls through
-			// fun therefore keep targeting them.
-			webView21.CoreWebView2.NewWindowRequested += async delegate(object s1, CoreWebView2NewWindowRequestedEventArgs e1)
+			// fun therefore keep targeting them. The handler is attached once, after webView21 has
+			// started.
+			await webView21.EnsureCoreWebView2Async();
+			if (!loginCalled)
 			{
-				blobURL = e1.Uri.ToString();
-				webView22.Visible = false;
-				// Assigning the existing CoreWebView2 as NewWindow makes the popup replace the
-				// current page in webView21.
-				e1.NewWindow = webView21.CoreWebView2;
-				e1.Handled = true;
-				webView21.ZoomFactor = 0.6;
-			};
+				webView21.CoreWebView2.NewWindowRequested += async delegate(object s1, CoreWebView2NewWindowRequestedEventArgs e1)
+				{
+					blobURL = e1.Uri.ToString();
+					webView22.Visible = false;
+					// The popup's address replaces the current page in webView21 (a view that has
+					// navigated can't be made the new window itself).
+					webView21.CoreWebView2.Navigate(e1.Uri);
+					e1.Handled = true;
+					webView21.ZoomFactor = 0.6;
+				};
+			}
+			loginCalled = true;
 
 			await fun("document.getElementById('username').value='exporter@exporter.example';");
 			await fun("document.getElementById('password').value='PASSWORD_PLACEHOLDER';");
@@ -437,16 +468,18 @@ namespace DalleZo
 		private async void button1_Click(object sender, EventArgs e)
 		{
 			string fls = await webView22.ExecuteScriptAsync("var head = document.body; var script = document.createElement('script'); script.type = 'text/javascript'; script.src = 'https://files.codepedia.info/files/uploads/iScripts/html2canvas.js'; head.appendChild(script);html2canvas(document.body).then(canvas => {document.body.appendChild(canvas);let a = document.createElement('a');a.download = 'ss.png';a.href = canvas.toDataURL('image/png'); a.click(); });");
-			MemoryStream ms = new MemoryStream();
-			// CapturePreviewAsync writes the PNG into the stream. Image.FromStream then reads it
-			// back.
+			using MemoryStream ms = new MemoryStream();
+			// CapturePreviewAsync writes the PNG into the stream and leaves it at its end.
+			// Image.FromStream then reads it back from its start.
 			await webView21.CoreWebView2.CapturePreviewAsync(CoreWebView2CapturePreviewImageFormat.Png, ms);
-			Image img = Image.FromStream(ms);
-			Bitmap bmpImage = new Bitmap(img);
+			ms.Position = 0;
+			using Image img = Image.FromStream(ms);
+			using Bitmap bmpImage = new Bitmap(img);
 			// The capture is cropped by 527 px on each side and 48 px at the top. For a 1600 px
 			// wide capture this leaves 546 px.
 			Rectangle ca = new Rectangle(527, 48, bmpImage.Width - 1054, bmpImage.Height - 48);
-			bmpImage.Clone(ca, bmpImage.PixelFormat).Save("D:\\eb1.png");
+			using Bitmap bmp = bmpImage.Clone(ca, bmpImage.PixelFormat);
+			bmp.Save("D:\\eb1.png");
 		}
 
 		private void webView22_NavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e)

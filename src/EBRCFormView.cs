@@ -204,8 +204,8 @@ namespace DalleZo
             v = await fun("document.getElementById('repSearchBtn').click();");
             string msg = "";
             int sc = 0;
-            // Polls every 100 ms. It stops when the table has only its header row or when the
-            // first row is no longer the "No data" placeholder.
+            // Polls every 100 ms for up to 60 s. It stops when the table has only its header row
+            // or when the first row is no longer the "No data" placeholder.
             while(true)
             {
                 await Task.Delay(100);
@@ -215,6 +215,8 @@ namespace DalleZo
                     break;
                 msg = await fun("document.getElementById('eBRCTable').rows[1].innerText");
                 if (!msg.contains("No data"))
+                    break;
+                if (sc >= 60000)
                     break;
             }
 
@@ -285,6 +287,8 @@ namespace DalleZo
                 msg = await fun("document.getElementById('eBRCTable').rows[1].innerText");
                 if (!msg.contains("No data"))
                     break;
+                if (sc >= 60000)
+                    break;
             }
 
             if (msg.contains("No data"))
@@ -347,12 +351,12 @@ namespace DalleZo
         {
         }
         /// <summary>
-        /// Sends the current row to the portal and then moves to the next row. It does nothing once
-        /// the rows are used up.
+        /// Sends the current row to the portal and then moves to the next row. It does nothing before
+        /// Download has listed the rows, or once they are used up.
         /// </summary>
         public async Task showEBRC()
         {
-            if (rst.eof()) return;
+            if (rst == null || rst.eof()) return;
             DataRow rw = rst.Row;
             string eb = u.toStr((rst.Fields["BRCNo"]));
             string dt = rst.Row.DateValue("BRCDate").ddDate();

@@ -38,15 +38,15 @@ namespace DalleZo
             fun = webView21.ExecuteScriptAsync;
         }
 
-        private void cmdCheck_Click(object sender, EventArgs e)
+        private async void cmdCheck_Click(object sender, EventArgs e)
         {
             try
             {
-                setDataX();
+                await setDataX();
             }
             catch (Exception ex)
             {
-                Debugger.Break();
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -54,7 +54,7 @@ namespace DalleZo
         /// certificate to a sale, and then saves all new certificates and the sales updates in one
         /// transaction.
         /// </summary>
-        async void setDataX()
+        async Task setDataX()
         {
 
             await fun("document.getElementById('fromDateOfSelectedBil').value='" + jsText(txtFrom.Text) + "'");
@@ -88,6 +88,11 @@ namespace DalleZo
                     break;
             }
 
+            if (msg == "")
+            {
+                MessageBox.Show("Timeout");
+                return;
+            }
             if (msg.contains("No data"))
                 return;
             string pages = await fun("document.getElementById('eBRCTable_info').innerText");
@@ -116,7 +121,7 @@ namespace DalleZo
                 foreach (string srw in table.split(","))
                 {
                     string[] ss = srw.split(":");
-                    if (ss.Length < 6)
+                    if (ss.Length < 7)
                         continue;
 
                     DateTime sdt = u.toDate(ss[6]);
@@ -161,8 +166,9 @@ namespace DalleZo
                         bills += (bills != "" ? "," : "") + slid;
 
                     // Calls the portal's own ajax helper to load the detail panel for one
-                    // certificate. The 200 ms delay gives the panel time to fill before its inputs
-                    // are read.
+                    // certificate, and waits up to 60 s for the panel to show this certificate
+                    // before its inputs are read. A certificate whose detail never shows is left
+                    // for a later run.
                     string brcFun = @"    let brcNumber = {
         'brcNumber': '" + jsText(ss[0]) + @"' ,
         'isBackSearchEnabled': true
@@ -171,7 +177,16 @@ namespace DalleZo
     });";
                     sc = 0;
                     await fun(brcFun);
-                    await Task.Delay(200);
+                    while (await fun("document.getElementsByName('brcNumber')[0].value") != "\"" + ss[0] + "\"" && sc < 60000)
+                    {
+                        await Task.Delay(100);
+                        sc += 100;
+                    }
+                    if (sc >= 60000)
+                    {
+                        MessageBox.Show("Timeout");
+                        continue;
+                    }
 
 
                     // Collects every input in the detail form that has both an id and a value as
@@ -206,8 +221,8 @@ namespace DalleZo
 
                 // After clicking next, the loop waits until the info text changes, which shows
                 // that the new page has rendered.
-                await fun("document.getElementById('eBRCTable_next').click();");
                 oldT = await fun("document.getElementById('eBRCTable_info').innerText");
+                await fun("document.getElementById('eBRCTable_next').click();");
                 sc = 0;
                 while (true)
                 {
@@ -234,28 +249,37 @@ namespace DalleZo
                 ent += 10;
             }
             // The new certificate rows are queued into the batch first and the sales updates run
-            // directly, then the batch executes. Everything commits together.
+            // directly, then the batch executes. Everything commits together, or is rolled back
+            // together.
             cnn.BeginTrans();
-            brt.UpdateToBatch(null);
-            foreach (string bid in bills.split(","))
+            try
             {
-                DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
-                string brNo = "";
-                object dt = DBNull.Value;
-                foreach (DataRow brw in r1)
+                brt.UpdateToBatch(null);
+                foreach (string bid in bills.split(","))
                 {
-                    brNo += (brNo != "" ? "," : "") + brw["BRCNo"];
-                    // When a sale has several certificates, eBRCDate takes the ShippingDate of the
-                    // last matching row.
-                    dt = u.toDate(brw["ShippingDate"]);
+                    DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
+                    string brNo = "";
+                    object dt = DBNull.Value;
+                    foreach (DataRow brw in r1)
+                    {
+                        brNo += (brNo != "" ? "," : "") + brw["BRCNo"];
+                        // When a sale has several certificates, eBRCDate takes the BRCDate of the
+                        // last matching row.
+                        dt = u.toDate(brw["BRCDate"]);
+                    }
+                    if (brNo != "")
+                        cnn.executeSQL("update SalesTable set eBRCNo = '" + brNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + bid.Replace("'", "''") + "'");
+
                 }
-                if (brNo != "")
-                    cnn.executeSQL("update SalesTable set eBRCNo = '" + brNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + bid.Replace("'", "''") + "'");
 
+                batch.BatchUpdate(false);
+                cnn.CommitTrans();
             }
-
-            batch.BatchUpdate(false);
-            cnn.CommitTrans();
+            catch (Exception)
+            {
+                cnn.RollbackTrans();
+                throw;
+            }
             MessageBox.Show("Done");
         }
         /// <summary>
@@ -286,6 +310,9 @@ namespace DalleZo
                     await fun("document.getElementById('sbDate').value='" + u.ddDate(rws["ShippingDate"]) + "'");
                     await fun("document.getElementById('fromDateOfSelectedBil').value='" + u.ddDate(rws["TDate"]) + "'");
                     await fun("document.getElementById('sbNumber').value='" + jsText(shipNo) + "'");
+                    // The previous sale's rows are cleared first, so that only this search's rows
+                    // are read.
+                    await fun("var tab = document.getElementById('eBRCTable'); while (tab.rows.length > 1) tab.deleteRow(1);");
                     await fun("document.getElementById('repSearchBtn').click();");
 
                     int sc = 0;
@@ -352,9 +379,17 @@ namespace DalleZo
                 if (eBRCNo != "")
                 {
                     cnn.BeginTrans();
-                    brt.UpdateToDatabase();
-                    cnn.executeSQL("update SalesTable set eBRCNo = '" + eBRCNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + Convert.ToString(rws["ID"]).Replace("'", "''") + "'");
-                    cnn.CommitTrans();
+                    try
+                    {
+                        brt.UpdateToDatabase();
+                        cnn.executeSQL("update SalesTable set eBRCNo = '" + eBRCNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + Convert.ToString(rws["ID"]).Replace("'", "''") + "'");
+                        cnn.CommitTrans();
+                    }
+                    catch (Exception)
+                    {
+                        cnn.RollbackTrans();
+                        throw;
+                    }
                 }
                 lblPrg.Text = (++jjj).ToString() + "/" + rs.RowsCount.ToString();
             }
@@ -422,7 +457,7 @@ namespace DalleZo
                 foreach (string srw in srw1.split(","))
                 {
                     string[] ss = srw.split(":");
-                    if (ss.Length < 6)
+                    if (ss.Length < 7)
                         continue;
 
                     // Field 6 is the shipping date used in the date-equality match.
@@ -488,29 +523,37 @@ namespace DalleZo
             if (bProcess)
             {
                 cnn.BeginTrans();
-                lblPrg.Text = "Updating...";
-                Application.DoEvents();
-                brt.UpdateToBatch(null);
-                jjj = 0;
-                foreach (string bid in bills.split(","))
+                try
                 {
-                    jjj++;
-                    lblPrg.Text = "Updating " + jjj.ToString();
+                    lblPrg.Text = "Updating...";
                     Application.DoEvents();
-                    DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
-                    string brNo = "";
-                    object dt = DBNull.Value;
-                    foreach (DataRow brw in r1)
+                    brt.UpdateToBatch(null);
+                    jjj = 0;
+                    foreach (string bid in bills.split(","))
                     {
-                        brNo += (brNo != "" ? "," : "") + brw["BRCNo"];
-                        dt = u.toDate(brw["ShippingDate"]);
-                    }
-                    if (brNo != "")
-                        cnn.executeSQL("update SalesTable set eBRCNo = '" + brNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + bid.Replace("'", "''") + "'");
+                        jjj++;
+                        lblPrg.Text = "Updating " + jjj.ToString();
+                        Application.DoEvents();
+                        DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
+                        string brNo = "";
+                        object dt = DBNull.Value;
+                        foreach (DataRow brw in r1)
+                        {
+                            brNo += (brNo != "" ? "," : "") + brw["BRCNo"];
+                            dt = u.toDate(brw["BRCDate"]);
+                        }
+                        if (brNo != "")
+                            cnn.executeSQL("update SalesTable set eBRCNo = '" + brNo.Replace("'", "''") + "', eBRCDate = " + cnn.mmDate(dt, 0) + " where ID = '" + bid.Replace("'", "''") + "'");
 
+                    }
+                    batch.BatchUpdate(false);
+                    cnn.CommitTrans();
                 }
-                batch.BatchUpdate(false);
-                cnn.CommitTrans();
+                catch (Exception)
+                {
+                    cnn.RollbackTrans();
+                    throw;
+                }
             }
             MessageBox.Show("Done");
         }
@@ -535,6 +578,12 @@ namespace DalleZo
             await Task.Delay(15000);
 
             string pages = await fun("document.getElementById('eBRCTable_info').innerText");
+            // The table has not filled: no entries to read.
+            if (!pages.contains("of"))
+            {
+                MessageBox.Show("Timeout");
+                return false;
+            }
             int entries = u.toInt(pages.split("of")[1].split("entries")[0].Replace(",", "").Trim());
             int ent = 0;
             string oldT = "";
@@ -561,8 +610,8 @@ namespace DalleZo
                 table = table.Replace("\"", "");
                 // One line per page, with rows separated by ','.
                 sb.Apd(table + "\r\n");
-                await fun("document.getElementById('eBRCTable_next').click();");
                 oldT = await fun("document.getElementById('eBRCTable_info').innerText");
+                await fun("document.getElementById('eBRCTable_next').click();");
                 sc = 0;
                 while (true)
                 {

@@ -25,8 +25,19 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2NewWindowRequestedEventArgs : EventArgs
     {
+        CoreWebView2 newWindow;
         public string Uri { get; internal set; }
-        public CoreWebView2 NewWindow { get; set; }
+
+        // As WebView2: the new window goes only into a view that has not navigated yet.
+        public CoreWebView2 NewWindow
+        {
+            get { return newWindow; }
+            set
+            {
+                if (value != null && value.navigated) throw new InvalidOperationException("The view has navigated already");
+                newWindow = value;
+            }
+        }
         public bool Handled { get; set; }
     }
 
@@ -41,6 +52,7 @@ namespace Microsoft.Web.WebView2.Core
         internal string targetId, session;
         // The height of the browser's own bar above the page in its window.
         internal int barHeight;
+        internal bool navigated;
 
         public event EventHandler<CoreWebView2NewWindowRequestedEventArgs> NewWindowRequested;
 
@@ -65,8 +77,14 @@ namespace Microsoft.Web.WebView2.Core
             return browser.send(method, args, session);
         }
 
+        public void Navigate(string url)
+        {
+            navigate(url);
+        }
+
         internal Task navigate(string url)
         {
+            navigated = true;
             foreach (string map in (ConfigurationManager.AppSettings["WebView2.UrlMap"] ?? "").Split(';'))
             {
                 string[] fromTo = map.Split(new[] { '=' }, 2);

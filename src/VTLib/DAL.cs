@@ -73,6 +73,12 @@ namespace VTLib.DAL
             trans = null;
         }
 
+        public void RollbackTrans()
+        {
+            trans.Rollback();
+            trans = null;
+        }
+
         public void CloseConnection()
         {
             cnn.Close();

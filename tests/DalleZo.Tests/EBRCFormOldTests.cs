@@ -34,6 +34,7 @@ namespace DalleZo.Tests
             {
                 Ui.clearTables();
                 Ui.addSale("S1", "EX/1", "", "7001", "01/01/2023");
+                Ui.addBRC("P01", "S1", "01/02/2023");
                 File.Delete(@"D:\EBRC.txt");
                 File.Delete(@"D:\EBRCData.txt");
                 using (Form f = Ui.open("EBRCFormOld"))
@@ -41,16 +42,20 @@ namespace DalleZo.Tests
                     var web = f.get<WebView2>("webView21");
                     web.signIn("exporter@exporter.example", "PASSWORD_PLACEHOLDER");
                     web.openRepository();
+                    web.slowDetail();
                     f.get<TextBox>("txtFrom").Text = "01/02/2023";
                     f.get<TextBox>("txtTo").Text = "01/02/2023";
                     f.click("cmdCheck");
                     Ui.waitMessage("Done");
                 }
                 string[] pages = File.ReadAllLines(@"D:\EBRC.txt");
-                Assert.Equal(2, pages.Length);
+                Assert.Equal(3, pages.Length);
                 Assert.StartsWith("P11:01/02/2023:31/01/2023:1100.00:B-11:7011:02/01/2023,P12:", pages[1]);
                 Assert.Equal(new[] { "brcNo:P01,brcDate:01/02/2023,bankRealisationDate:30/01/2023,usd:100.00,billId:B-01,shippingBillNo:7001,shippingBillDate:01/01/2023" },
                     File.ReadAllLines(@"D:\EBRCData.txt"));
+                // the sale's saved certificates and the date of the last
+                Assert.Equal("P01", Ui.sale("S1").StringValue("eBRCNo"));
+                Assert.Equal(new System.DateTime(2023, 2, 1), Ui.sale("S1")["eBRCDate"]);
             });
         }
 

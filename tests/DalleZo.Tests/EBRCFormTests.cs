@@ -30,8 +30,11 @@ namespace DalleZo.Tests
             });
         }
 
-        /// <summary>Runs Check Download for 02/02/2023 with the choice given, and checks the capture.</summary>
-        static void checkDownload(string choice)
+        /// <summary>
+        /// Runs Check Download over three pages, up to Q01 on 02/02/2023, with the choice given and
+        /// slow details, and checks the capture when Login was clicked.
+        /// </summary>
+        static void checkDownload(string choice, bool login = true)
         {
             Ui.clearTables();
             Ui.addSale("S1", "EX/21", "", "7101", "05/01/2023");
@@ -41,13 +44,17 @@ namespace DalleZo.Tests
                 var web = f.get<WebView2>("webView21");
                 web.signIn();
                 web.openRepository();
-                f.click("cmdLogin");
+                web.slowDetail();
+                if (login)
+                    f.click("cmdLogin");
                 f.get<ComboBox>("comboBox2").Text = choice;
-                f.get<TextBox>("txtFrom").Text = "02/02/2023";
+                f.get<TextBox>("txtFrom").Text = "01/02/2023";
                 f.get<TextBox>("txtTo").Text = "02/02/2023";
                 f.click("cmdCheck");
-                Ui.waitMessage("Done");
-                using (var png = new Bitmap(@"e:\ebrc\EX-21.png"))
+                Ui.waitMessage("Done", 150);
+                if (!login)
+                    Assert.False(File.Exists(@"e:\ebrc\EX-21.png"));
+                else using (var png = new Bitmap(@"e:\ebrc\EX-21.png"))
                     Assert.Equal(f.get<WebView2>("webView22").Width - 1054, png.Width);
             }
         }
@@ -72,6 +79,32 @@ namespace DalleZo.Tests
                 checkDownload("Scan to Database");
                 Assert.Empty(Ui.brcNumbers());
                 Assert.Equal("", Ui.sale("S1").StringValue("eBRCNo"));
+            });
+        }
+
+        [Fact]
+        public void Check_download_without_login_times_out_on_the_print_and_still_saves()
+        {
+            Ui.run(() =>
+            {
+                checkDownload("Update eBRC No.", login: false);
+                Assert.Equal(new[] { "Timeout", "Done" }, Ui.Messages);
+                Assert.Equal("Q01", Ui.sale("S1").StringValue("eBRCNo"));
+            });
+        }
+
+        [Fact]
+        public void Check_download_off_the_repository_page_says_timeout()
+        {
+            Ui.run(() =>
+            {
+                using (Form f = Ui.open("EBRCForm"))
+                {
+                    f.get<WebView2>("webView21").signIn();
+                    f.click("cmdCheck");
+                    Ui.waitMessage("Timeout", 90);
+                    Assert.Equal(new[] { "Timeout" }, Ui.Messages);
+                }
             });
         }
 

@@ -122,6 +122,23 @@ namespace DalleZo.Tests
         }
 
         [Fact]
+        public void Generate_moves_on_from_a_certificate_the_portal_lacks()
+        {
+            Ui.run(() =>
+            {
+                Ui.clearTables();
+                Ui.addSale("S1", "EX/12", "", "7101", "05/01/2023");
+                Ui.addBRC("Q09", "S1", "04/02/2023");
+                using (Form f = openSignedIn())
+                {
+                    download(f);
+                    f.click("cmdNext");
+                    Ui.wait(() => f.Text == "1/1", 90);
+                }
+            });
+        }
+
+        [Fact]
         public void Generate_off_the_repository_page_says_wrong_page()
         {
             Ui.run(() =>

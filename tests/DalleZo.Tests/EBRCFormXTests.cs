@@ -45,6 +45,7 @@ namespace DalleZo.Tests
                 Ui.addSale("S2", "EX/2", "7011 LOT", "", "");
                 using (Form f = openSignedIn("01/02/2023", "01/02/2023"))
                 {
+                    f.get<WebView2>("webView21").slowDetail();
                     f.click("cmdCheck");
                     Ui.waitMessage("Done");
                 }
@@ -77,6 +78,24 @@ namespace DalleZo.Tests
         }
 
         [Fact]
+        public void Check_download_shows_an_error_and_saves_nothing()
+        {
+            Ui.run(() =>
+            {
+                Ui.clearTables();
+                Ui.addSale("S1", "EX/1", "", "7030", "04/01/2023");
+                // P30 has no amount, which BRCTable's USD can't take
+                using (Form f = openSignedIn("05/02/2023", "05/02/2023"))
+                {
+                    f.click("cmdCheck");
+                    Ui.wait(() => Ui.Messages.Count > 0, 90);
+                }
+                Assert.NotEqual("Done", Ui.Messages.Single());
+                Assert.Empty(Ui.brcNumbers());
+            });
+        }
+
+        [Fact]
         public void X3_download_file_writes_a_line_a_page()
         {
             Ui.run(() =>
@@ -88,10 +107,11 @@ namespace DalleZo.Tests
                     Ui.waitMessage("Done");
                 }
                 string[] lines = File.ReadAllLines(@"D:\EBRC.txt");
-                Assert.Equal(2, lines.Length);
+                Assert.Equal(3, lines.Length);
                 Assert.Equal(10, lines[0].Split(',').Length);
                 Assert.StartsWith("P01:01/02/2023:30/01/2023:100.00:B-01:7001:01/01/2023,P02:", lines[0]);
-                Assert.Equal("P11:01/02/2023:31/01/2023:1100.00:B-11:7011:02/01/2023,P12:01/02/2023:31/01/2023:1200.00:B-12:7011:02/01/2023", lines[1]);
+                Assert.StartsWith("P11:01/02/2023:31/01/2023:1100.00:B-11:7011:02/01/2023,P12:01/02/2023:31/01/2023:1200.00:B-12:7011:02/01/2023,P13:", lines[1]);
+                Assert.Equal("P21:01/02/2023:31/01/2023:2100.00:B-21:7021:02/01/2023", lines[2]);
             });
         }
 
@@ -117,7 +137,8 @@ namespace DalleZo.Tests
                 Assert.Equal(new[] { "P01" }, Ui.brcNumbers());
                 System.Data.DataRow s1 = Ui.sale("S1");
                 Assert.Equal("P01", s1.StringValue("eBRCNo"));
-                Assert.Equal(new System.DateTime(2023, 1, 13), s1["eBRCDate"]);
+                // eBRCDate is the certificate's date
+                Assert.Equal(new System.DateTime(2023, 2, 1), s1["eBRCDate"]);
                 // the portal's dates land day first
                 Assert.Equal(new System.DateTime(2023, 2, 1), Ui.Db.executeSQL("select * from BRCTable").Rows[0]["BRCDate"]);
             });
