@@ -161,7 +161,7 @@ namespace DalleZo.Tests
             view.waitPage("Bank Realisations (e-BRC)");
         }
 
-        /// <summary>Makes the portal's requests, the certificate details among them, answer a second late.</summary>
+        /// <summary>Makes the portal's ajax requests (the certificate details; not the search) answer a second late.</summary>
         public static void slowDetail(this WebView2 view)
         {
             view.script("var request = ajax.request; ajax.request = function (url, data, target, callback) { setTimeout(function () { request(url, data, target, callback); }, 1000); }");
