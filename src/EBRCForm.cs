@@ -21,7 +21,7 @@ namespace DalleZo
         {
             InitializeComponent();
 
-            cnn = SQLCon.GetNewConnection(System.Data.SqlClient.SqlClientFactory.Instance);
+            cnn = SQLCon.GetNewConnection(SqlClientFactory.Instance);
             txtFrom.Text = "23/01/2023";
             txtTo.Text = "23/01/2023";
 
@@ -39,7 +39,7 @@ namespace DalleZo
             webView22.Source = new Uri("https://www.dgft.gov.in/CP/index.jsp");
 
             // Scripts run only in webView21, and results come back JSON-encoded.
-            fun = new Func<string, Task<string>>(webView21.ExecuteScriptAsync);
+            fun = webView21.ExecuteScriptAsync;
 
         }
 
@@ -205,16 +205,16 @@ namespace DalleZo
 
             while (ent < entries)
             {
-                string fun8 = @"function trc() {var tab = document.getElementById('eBRCTable');";
-                fun8 += "var ss = ''; for (var i = 1; i  < tab.rows.length ; i++) {var rw = tab.rows[i];ss += (ss != '' ? ',' : '');";
-                fun8 += "ss += rw.cells[0].innerText + ':';";
-                fun8 += "ss += rw.cells[1].innerText + ':';";
-                fun8 += "ss += rw.cells[2].innerText + ':';";
-                fun8 += "ss += rw.cells[3].innerText + ':'; ";
-                fun8 += "ss += rw.cells[4].innerText + ':';";
-                fun8 += "ss += rw.cells[5].innerText + ':';";
-                fun8 += "ss += rw.cells[6].innerText ;" + "   }    return ss;}trc();";
-                string table = await fun(fun8);
+                string tableFun = @"function trc() {var tab = document.getElementById('eBRCTable');";
+                tableFun += "var ss = ''; for (var i = 1; i  < tab.rows.length ; i++) {var rw = tab.rows[i];ss += (ss != '' ? ',' : '');";
+                tableFun += "ss += rw.cells[0].innerText + ':';";
+                tableFun += "ss += rw.cells[1].innerText + ':';";
+                tableFun += "ss += rw.cells[2].innerText + ':';";
+                tableFun += "ss += rw.cells[3].innerText + ':'; ";
+                tableFun += "ss += rw.cells[4].innerText + ':';";
+                tableFun += "ss += rw.cells[5].innerText + ':';";
+                tableFun += "ss += rw.cells[6].innerText ;" + "   }    return ss;}trc();";
+                string table = await fun(tableFun);
                 // The script result is a JSON string literal, so its enclosing quotes are removed
                 // before splitting.
                 table = table.Replace(@"""", "");
@@ -297,7 +297,7 @@ namespace DalleZo
                     // (with quotes) into a:1,b:2.
                     data = data.Substring(1, data.Length - 3);
                     sb1.Apd(data + "\r\n");
-                    string a = await fun("document.getElementById('printBtn').tagName;");
+                    await fun("document.getElementById('printBtn').tagName;");
                     await fun("document.getElementById('printBtn').click();");
                     await Task.Delay(1000);
                     // eBRCNo acts as a busy flag. webView22_NavigationCompleted clears it after
@@ -451,7 +451,7 @@ namespace DalleZo
                 using Bitmap bmp = bmpImage.Clone(sourceArea, bmpImage.PixelFormat);
                 // Bill numbers can contain '/', which would otherwise be read as a folder
                 // separator.
-                bmp.Save((@"e:\ebrc\" + billNo.Replace("/", "-") + ".png"));
+                bmp.Save(@"e:\ebrc\" + billNo.Replace("/", "-") + ".png");
             }
             catch (Exception ex)
             {
