@@ -161,7 +161,7 @@ namespace DalleZo
             this.webView21.Size = new System.Drawing.Size(1415, 443);
             this.webView21.TabIndex = 1;
             this.webView21.ZoomFactor = 1D;
-            this.webView21.NavigationCompleted += new System.EventHandler<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs>(this.webView21_NavigationCompletedAsync);
+            this.webView21.NavigationCompleted += new System.EventHandler<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs>(this.webView21_NavigationCompleted);
             // 
             // EBRCFormX
             // 

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.Data.SqlClient;
-using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading.Tasks;
@@ -19,7 +17,7 @@ namespace DalleZo
         bool loginCalled = false;
         Func<string, Task<string>> fun;
 
-        ConnectionBase cnn = SQLCon.GetNewConnection(System.Data.SqlClient.SqlClientFactory.Instance);
+        ConnectionBase cnn = SQLCon.GetNewConnection(SqlClientFactory.Instance);
 
         public EBRCFormX()
         {
@@ -289,7 +287,7 @@ namespace DalleZo
         async void setData()
         {
             DataTableEx rs = cnn.executeSQL("select * from SalesTable where eBRCNo ='' and TDate between " + cnn.mmDate(txtFrom.Text, 0) + " and " + cnn.mmDate(txtTo.Text, 0));
-            int jjj = 0;
+            int count = 0;
             foreach (DataRow rws in rs.Rows)
             {
                 string shipNoO = rws.StringValue("ShippingBillNo");
@@ -391,7 +389,7 @@ namespace DalleZo
                         throw;
                     }
                 }
-                lblPrg.Text = (++jjj).ToString() + "/" + rs.RowsCount.ToString();
+                lblPrg.Text = (++count).ToString() + "/" + rs.RowsCount.ToString();
             }
         }
         private static string jsText(string s)
@@ -408,14 +406,13 @@ namespace DalleZo
         }
         async void doLogin()
         {
-            string str = "";
             await fun("document.getElementById('username').value='exporter@mail.example';");
             await fun("document.getElementById('password').value='YOUR_PASSWORD';");
             // Focus is left on the captcha field, which the user fills in by hand.
             await fun("document.getElementById('txt_Captcha').focus();");
         }
 
-        private void webView21_NavigationCompletedAsync(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
+        private void webView21_NavigationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
         {
 
             if (loginCalled)
@@ -449,9 +446,8 @@ namespace DalleZo
 
             string bills = "";
             string inFile = @"D:\EBRC.txt";
-            string inFile1 = @"D:\EBRCData.txt";
             bool bProcess = true;
-            int jjj = 0;
+            int count = 0;
             foreach (string srw1 in File.ReadAllLines(inFile))
             {
                 foreach (string srw in srw1.split(","))
@@ -516,8 +512,8 @@ namespace DalleZo
                     Application.DoEvents();
                 }
                 // Each file line holds one page, so the count advances by ten rows per line.
-                jjj += 10;
-                lblPrg.Text = jjj.ToString();
+                count += 10;
+                lblPrg.Text = count.ToString();
 
             }
             if (bProcess)
@@ -528,11 +524,11 @@ namespace DalleZo
                     lblPrg.Text = "Updating...";
                     Application.DoEvents();
                     brt.UpdateToBatch(null);
-                    jjj = 0;
+                    count = 0;
                     foreach (string bid in bills.split(","))
                     {
-                        jjj++;
-                        lblPrg.Text = "Updating " + jjj.ToString();
+                        count++;
+                        lblPrg.Text = "Updating " + count.ToString();
                         Application.DoEvents();
                         DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
                         string brNo = "";
@@ -589,12 +585,10 @@ namespace DalleZo
             string oldT = "";
             #endregion
             string inFile = @"D:\EBRC.txt";
-            string inFile1 = @"D:\EBRCData.txt";
             // Any earlier file is removed so the new download replaces it.
-            if (System.IO.File.Exists(inFile))
-                System.IO.File.Delete(inFile);
+            if (File.Exists(inFile))
+                File.Delete(inFile);
             StringBuilderEx sb = new StringBuilderEx();
-            StringBuilderEx sb1 = new StringBuilderEx();
             string table;
             while (ent < entries)
             {
@@ -632,8 +626,7 @@ namespace DalleZo
                 ent += 10;
             }
 
-            string ss1 = sb.GetString();
-            File.WriteAllText(inFile, ss1);
+            File.WriteAllText(inFile, sb.GetString());
             MessageBox.Show("Done");
             return true;
         }
