@@ -17,15 +17,15 @@ namespace DalleZo
 {
 	public class EBRCFormOld : Form
 	{
-		private bool loginCalled;
+		private bool loginCalled = false;
 
 		private Func<string, Task<string>> fun;
 
-		private ConnectionBase cnn;
+		private ConnectionBase cnn = SQLCon.GetNewConnection(SqlClientFactory.Instance);
 
-		private string blobURL;
+		private string blobURL = "";
 
-		private IContainer components;
+		private IContainer components = null;
 
 		private Panel panel1;
 
@@ -55,10 +55,6 @@ namespace DalleZo
 
 		public EBRCFormOld()
 		{
-			loginCalled = false;
-			cnn = SQLCon.GetNewConnection(SqlClientFactory.Instance);
-			blobURL = "";
-			components = null;
 			InitializeComponent();
 			txtFrom.Text = "23/01/2023";
 			txtTo.Text = "23/01/2023";
@@ -133,16 +129,14 @@ namespace DalleZo
 			string pages = await fun("document.getElementById('eBRCTable_info').innerText");
 			// The info text reads like "Showing 1 to 10 of 1,234 entries". Splitting on "of" and
 			// then "entries" and removing commas gives 1234.
-			string[] aa = pages.split("of");
-			string[] abb = aa[1].split("entries");
-			int entries = u.toInt(abb[0].Replace(",", "").Trim());
+			int entries = u.toInt(pages.split("of")[1].split("entries")[0].Replace(",", "").Trim());
 			int ent = 0;
 			string oldT = "";
 			string bills = "";
-			string fl1 = @"D:\EBRC.txt";
-			string fl2 = @"D:\EBRCData.txt";
-			StringBuilderEx a1 = new StringBuilderEx(0);
-			StringBuilderEx a2 = new StringBuilderEx(0);
+			string inFile = @"D:\EBRC.txt";
+			string inFile1 = @"D:\EBRCData.txt";
+			StringBuilderEx sb = new StringBuilderEx(0);
+			StringBuilderEx sb1 = new StringBuilderEx(0);
 			while (ent < entries)
 			{
 				string table = await fun("function trc() {var tab = document.getElementById('eBRCTable'); var ss = ''; for (var i = 1; i  < tab.rows.length ; i++) {var rw = tab.rows[i];ss += (ss != '' ? ',' : '');ss += rw.cells[0].innerText + ':';" +
@@ -156,10 +150,8 @@ namespace DalleZo
 				// ExecuteScriptAsync wraps the returned text in JSON quotes. Stripping every quote
 				// leaves the raw "cell:cell:...,row" text for the splits below.
 				table = table.Replace("\"", "");
-				a1.Apd((table + "\r\n"));
-				string[] rows2 = table.split(",");
-				string[] array = rows2;
-				foreach (string srw in array)
+				sb.Apd(table + "\r\n");
+				foreach (string srw in table.split(","))
 				{
 					string[] ss = srw.split(":");
 					if (ss.Length >= 7)
@@ -200,13 +192,13 @@ namespace DalleZo
 								}
 							}
 						}
-						if (!(slid == ""))
+						if (slid != "")
 						{
 							// bills is a comma-joined list of sales IDs. The substring test keeps
 							// each ID in it once.
 							if (!bills.Contains(slid))
 							{
-								bills = bills + (bills != "" ? "," : "") + slid;
+								bills += (bills != "" ? "," : "") + slid;
 							}
 							// The portal's own ajax call loads the detail form for one certificate
 							// number. Its inputs are read once the form shows that certificate,
@@ -237,7 +229,7 @@ namespace DalleZo
 							// "\"a:1,b:2,\"" becomes a:1,b:2. The result needs at least three
 							// characters for this Substring call.
 							data = data.Substring(1, data.Length - 3);
-							a2.Apd((data + "\r\n"));
+							sb1.Apd(data + "\r\n");
 							// The detail panel is hidden again so the listing table stays usable
 							// for the next row.
 							await fun("document.getElementById('showBankRealisationDetail').style.display='none'");
@@ -276,8 +268,8 @@ namespace DalleZo
 				ent += 10;
 			}
 			Debugger.Break();
-			File.WriteAllText(fl1, a1.GetString());
-			File.WriteAllText(fl2, a2.GetString());
+			File.WriteAllText(inFile, sb.GetString());
+			File.WriteAllText(inFile1, sb1.GetString());
 			Debugger.Break();
 			// The BRCTable batch update is queued before the sales updates are issued. It is
 			// committed only afterwards, inside a single transaction.
@@ -287,10 +279,9 @@ namespace DalleZo
 				DataRow[] r1 = brt.Select("SalesID='" + bid + "'", "");
 				string brNo = "";
 				object dt = DBNull.Value;
-				DataRow[] array2 = r1;
-				foreach (DataRow brw in array2)
+				foreach (DataRow brw in r1)
 				{
-					brNo = brNo + (brNo != "" ? "," : "") + brw["BRCNo"];
+					brNo += (brNo != "" ? "," : "") + brw["BRCNo"];
 					dt = u.toDate(brw["BRCDate"]);
 				}
 				if (brNo != "")
@@ -312,9 +303,8 @@ namespace DalleZo
 			// Only sales with an empty eBRCNo and a TDate in the typed range are processed, one
 			// search per sales row.
 			DataTableEx rs = cnn.executeSQL("select * from SalesTable where eBRCNo ='' and TDate between " + cnn.mmDate(txtFrom.Text, 0) + " and " + cnn.mmDate(txtTo.Text, 0));
-			int jjj = 0;
-			DataRow[] array = rs.Rows;
-			foreach (DataRow rws in array)
+			int count = 0;
+			foreach (DataRow rws in rs.Rows)
 			{
 				string shipNoO = rws.StringValue("ShippingBillNo");
 				if (comboBox1.Text == "RBINo")
@@ -401,7 +391,7 @@ namespace DalleZo
 					{
 						dt = u.toDate(ss[1]);
 					}
-					eBRCNo = eBRCNo + (eBRCNo != "" ? "," : "") + ss[0];
+					eBRCNo += (eBRCNo != "" ? "," : "") + ss[0];
 				}
 				if (eBRCNo != "")
 				{
@@ -420,8 +410,8 @@ namespace DalleZo
 						throw;
 					}
 				}
-				jjj++;
-				lblPrg.Text = jjj + "/" + rs.RowsCount;
+				count++;
+				lblPrg.Text = count + "/" + rs.RowsCount;
 			}
 		}
 
@@ -433,7 +423,7 @@ namespace DalleZo
 			await webView21.EnsureCoreWebView2Async();
 			if (!loginCalled)
 			{
-				webView21.CoreWebView2.NewWindowRequested += async delegate(object s1, CoreWebView2NewWindowRequestedEventArgs e1)
+				webView21.CoreWebView2.NewWindowRequested += delegate(object s1, CoreWebView2NewWindowRequestedEventArgs e1)
 				{
 					blobURL = e1.Uri.ToString();
 					webView22.Visible = false;
@@ -467,7 +457,7 @@ namespace DalleZo
 
 		private async void button1_Click(object sender, EventArgs e)
 		{
-			string fls = await webView22.ExecuteScriptAsync("var head = document.body; var script = document.createElement('script'); script.type = 'text/javascript'; script.src = 'https://files.codepedia.info/files/uploads/iScripts/html2canvas.js'; head.appendChild(script);html2canvas(document.body).then(canvas => {document.body.appendChild(canvas);let a = document.createElement('a');a.download = 'ss.png';a.href = canvas.toDataURL('image/png'); a.click(); });");
+			await webView22.ExecuteScriptAsync("var head = document.body; var script = document.createElement('script'); script.type = 'text/javascript'; script.src = 'https://files.codepedia.info/files/uploads/iScripts/html2canvas.js'; head.appendChild(script);html2canvas(document.body).then(canvas => {document.body.appendChild(canvas);let a = document.createElement('a');a.download = 'ss.png';a.href = canvas.toDataURL('image/png'); a.click(); });");
 			using MemoryStream ms = new MemoryStream();
 			// CapturePreviewAsync writes the PNG into the stream and leaves it at its end.
 			// Image.FromStream then reads it back from its start.
@@ -477,8 +467,8 @@ namespace DalleZo
 			using Bitmap bmpImage = new Bitmap(img);
 			// The capture is cropped by 527 px on each side and 48 px at the top. For a 1600 px
 			// wide capture this leaves 546 px.
-			Rectangle ca = new Rectangle(527, 48, bmpImage.Width - 1054, bmpImage.Height - 48);
-			using Bitmap bmp = bmpImage.Clone(ca, bmpImage.PixelFormat);
+			Rectangle sourceArea = new Rectangle(527, 48, bmpImage.Width - 1054, bmpImage.Height - 48);
+			using Bitmap bmp = bmpImage.Clone(sourceArea, bmpImage.PixelFormat);
 			bmp.Save("D:\\eb1.png");
 		}
 
