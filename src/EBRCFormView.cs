@@ -40,7 +40,7 @@ namespace DalleZo
         private System.ComponentModel.IContainer components = null;
 
         bool loginCalled = false;
-        public ConnectionBase cnn = (null);
+        public ConnectionBase cnn = null;
         public EBRCFormView()
         {
             InitializeComponent();
@@ -70,7 +70,7 @@ namespace DalleZo
             {
                 // The wait gives the printout time to render after the load event, before it is
                 // printed.
-                await System.Threading.Tasks.Task.Delay(2000);
+                await Task.Delay(2000);
 
                 // The file name is the certificate's clipData, for example "D:\out" and
                 // "E1-7-EX.12-01.04.24" give "D:\out\E1-7-EX.12-01.04.24.pdf".
@@ -194,14 +194,14 @@ namespace DalleZo
             this.eBRCNo = brcNo;
             if (clipData == "") clipData = eBRCNo;
             this.clipData = clipData;
-            System.Windows.Forms.Clipboard.SetText(clipData);
+            Clipboard.SetText(clipData);
             // brc no search            
-            string v = await fun("document.getElementById('billOfEntryNumebr').value='" + this.eBRCNo + "'");
+            await fun("document.getElementById('billOfEntryNumebr').value='" + this.eBRCNo + "'");
             // From and to are set to the same date, which limits the search to the certificate's
             // own day.
-            v = await fun("document.getElementById('fromDateOfSelectedBil').value='" + dt + "'");
-            v = await fun("document.getElementById('toDateOfSelectedBil').value='" + dt + "'");
-            v = await fun("document.getElementById('repSearchBtn').click();");
+            await fun("document.getElementById('fromDateOfSelectedBil').value='" + dt + "'");
+            await fun("document.getElementById('toDateOfSelectedBil').value='" + dt + "'");
+            await fun("document.getElementById('repSearchBtn').click();");
             string msg = "";
             int sc = 0;
             // Polls every 100 ms for up to 60 s. It stops when the table has only its header row
@@ -239,9 +239,9 @@ namespace DalleZo
             await fun("document.getElementById('eBRCTable').rows[1].cells[0].querySelectorAll('a')[0].click();");
             await Task.Delay(2000);
 
-            string xx=await this.fun("document.getElementsByName('brcNumber')[0].value;");
+            string detailNo = await this.fun("document.getElementsByName('brcNumber')[0].value;");
             // Stops if the detail form does not show the requested certificate.
-            if (!xx.contains(this.eBRCNo))
+            if (!detailNo.contains(this.eBRCNo))
             {
                 return;
             }
@@ -250,7 +250,7 @@ namespace DalleZo
                 "for (var a of document.getElementById('eBrcForm').querySelectorAll('input')) "+
                 "if (a.id != '' && a.value != '') ss += "+
                 "a.id + ':' + a.value + ','; return ss; } trf();";
-            string data = await fun(brcFun);
+            await fun(brcFun);
             await fun("document.getElementById('printBtn').click();");
             // In manual mode the printout does not go through childWeb, so the list is advanced
             // here. In auto mode it advances only after the PDF is saved.
@@ -269,12 +269,12 @@ namespace DalleZo
             }
             this.eBRCNo = brcNo;
             if (clipData == "") clipData = eBRCNo;
-            System.Windows.Forms.Clipboard.SetText(clipData);
+            Clipboard.SetText(clipData);
             // brc no search            
-            string v = await fun("document.getElementById('billOfEntryNumebr').value='" + this.eBRCNo + "'");
-            v = await fun("document.getElementById('fromDateOfSelectedBil').value='" + dt + "'");
-            v = await fun("document.getElementById('toDateOfSelectedBil').value='" + dt + "'");
-            v = await fun("document.getElementById('repSearchBtn').click();");
+            await fun("document.getElementById('billOfEntryNumebr').value='" + this.eBRCNo + "'");
+            await fun("document.getElementById('fromDateOfSelectedBil').value='" + dt + "'");
+            await fun("document.getElementById('toDateOfSelectedBil').value='" + dt + "'");
+            await fun("document.getElementById('repSearchBtn').click();");
             string msg = "";
             int sc = 0;
             while (true)
@@ -307,8 +307,8 @@ namespace DalleZo
             await fun("document.getElementById('eBRCTable').rows[1].cells[0].querySelectorAll('a')[0].click();");
             await Task.Delay(2000);
 
-            string xx = await this.fun("document.getElementsByName('brcNumber')[0].value;");
-            if (!xx.contains(this.eBRCNo))
+            string detailNo = await this.fun("document.getElementsByName('brcNumber')[0].value;");
+            if (!detailNo.contains(this.eBRCNo))
             {
                 return;
             }
@@ -317,14 +317,14 @@ namespace DalleZo
                 "for (var a of document.getElementById('eBrcForm').querySelectorAll('input')) " +
                 "if (a.id != '' && a.value != '') ss += " +
                 "a.id + ':' + a.value + ','; return ss; } trf();";
-            string data = await fun(brcFun);
+            await fun(brcFun);
             await fun("document.getElementById('printBtn').click();");
         }
         private async void doLogin()
         {
-            string v = await fun("document.getElementById('username').value='user@mail.example';");
-            v = await fun("document.getElementById('password').value='PASSWORD_PLACEHOLDER';");
-            v = await fun("document.getElementById('txt_Captcha').focus();");
+            await fun("document.getElementById('username').value='user@mail.example';");
+            await fun("document.getElementById('password').value='PASSWORD_PLACEHOLDER';");
+            await fun("document.getElementById('txt_Captcha').focus();");
             bLoginClick = true;
         }
         public async Task checkLogin()
@@ -358,12 +358,12 @@ namespace DalleZo
         {
             if (rst == null || rst.eof()) return;
             DataRow rw = rst.Row;
-            string eb = u.toStr((rst.Fields["BRCNo"]));
+            string eb = u.toStr(rst.Fields["BRCNo"]);
             string dt = rst.Row.DateValue("BRCDate").ddDate();
             // For example, BRCNo "E1", VID 7, BillNo "EX/12" and TDate 01/04/24 give
             // "E1-7-EX.12-01.04.24". Slashes become dots because they cannot appear in a file
             // name.
-            string clipData = eb + "-" + (rst.Fields["VID"])?.ToString() + "-" + rst.StringValue("BillNo").Replace("/", ".") + "-" + rst.Row.DateValue("TDate").ddDate().Replace("/", ".");
+            string clipData = eb + "-" + rst.Fields["VID"]?.ToString() + "-" + rst.StringValue("BillNo").Replace("/", ".") + "-" + rst.Row.DateValue("TDate").ddDate().Replace("/", ".");
             lblEBRC.Text = eb;
             await this.setDataX(eb, dt, clipData);
             // The title shows progress as position/total.
